@@ -113,7 +113,7 @@ public class inGameMenuManagerNew : MonoBehaviour
     {
         AdmobAd.Instance().LoadInterstitialAd(true);
         Application.LoadLevel("menu");
-        PlayerPrefs.SetInt("LoadLevelSelect", 1);
+        PlayerPrefs.SetInt("LoadLevelSelect", 0);
     }
 
     public virtual void Restart()

@@ -103,9 +103,7 @@ public class mobileControls : MonoBehaviour
         this.ratioYposBrake = Screen.height * this.standardyPosBracke / 0x300;
         this.ratioYPositionUpArrow = Screen.height * this.standardUpArrowYPos / 0x300;
         this.ratioXPositionUpArrow = Screen.width * this.standardUpArrowXPos / 0x400;
-        // Unlike the other vertical values this one divides by 1024, so on a 768-pixel-high screen
-        // throttle y is 768*40/1024 = 30, not 40.
-        this.ratioYPosThrottle = Screen.height * this.standardyPosThrottle / 0x400;
+        this.ratioYPosThrottle = Screen.height * this.standardyPosThrottle / 0x300;
         this.ratioXsize = Screen.width * this.standardWidthSizeBrackeAndThrottle / 0x400;
         this.ratioYsize = Screen.height * this.standardHeightSizeThrottle / 0x300;
         this.ratioYsizeBrake = Screen.height * this.standardHeightSizeBracke / 0x300;

@@ -12,7 +12,12 @@ public class StartNewGame : MonoBehaviour
 
 	void Start ()
 	{	
-
+		if(PlayerPrefs.GetInt("LoadLevelSelect")==1)
+		{
+			PlayerPrefs.SetInt("LoadLevelSelect", 0);
+			mainMenu.SetActive(false);
+			levelSelect.SetActive(true);
+		}
 	}
 
 
