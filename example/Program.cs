@@ -110,8 +110,9 @@ static class Program
         menu.loadingScreen = Add("Loading", null, false);
         menu.loadingScreen.AddComponent<GUITexture>();
         float w = Screen.width / 5f, h = Screen.height / 5f;
-        for (int i = 0; i < 20; i++) Hit(Add((i + 1).ToString()), i % 5 * w, Screen.height - (i / 5 + 1) * h, w, h).AddComponent<MeshRenderer>();
-        Hit(Add("undo"), 0, 0, w, h).AddComponent<MeshRenderer>();
+        GameObject Marker(string name) { GameObject g = Add(name); g.AddComponent<MeshRenderer>(); return g; }
+        for (int i = 0; i < 20; i++) Hit(Marker((i + 1).ToString()), i % 5 * w, Screen.height - (i / 5 + 1) * h, w, h);
+        Hit(Marker("undo"), 0, 0, w, h);
     }
 
     static void Level()
