@@ -79,6 +79,7 @@ public class GameTests
     public void LevelSelectMarkersLoadUnlockedLevelsAndUndoGoesToTheMenu(string input, string scene)
     {
         string output = Run("pref levelMax 3\nwait 0.1\npress Start Clicker\nwait 0.1\nshow\n" + input);
+        Assert.Contains("Loading (inactive) [GUITexture inset -512,-384 1024x768", output);
         Assert.Contains("\n  3 [MeshRenderer off", output);
         Assert.Contains("\n  4 [MeshRenderer on", output);
         Assert.Equal(scene == null ? new string[0] : new[] { scene }, Loads(output, "> " + input));

@@ -27,10 +27,11 @@ public class select_level_menu : MonoBehaviour
             Rect pixelInset = loadingTexture.pixelInset;
             pixelInset.height = height;
             loadingTexture.pixelInset = pixelInset;
-            // The inset origin is moved by half the size, computed after the size is written back.
+            // The inset origin is moved back by half the size, computed after the size is written back,
+            // so the texture is centred on its position.
             float halfHeight = loadingTexture.pixelInset.height / 2;
             pixelInset = loadingTexture.pixelInset;
-            pixelInset.y = halfHeight;
+            pixelInset.y = -halfHeight;
             loadingTexture.pixelInset = pixelInset;
             int width = Screen.width * 800 / 800;
             pixelInset = loadingTexture.pixelInset;
@@ -38,7 +39,7 @@ public class select_level_menu : MonoBehaviour
             loadingTexture.pixelInset = pixelInset;
             float halfWidth = loadingTexture.pixelInset.width / 2;
             pixelInset = loadingTexture.pixelInset;
-            pixelInset.x = halfWidth;
+            pixelInset.x = -halfWidth;
             loadingTexture.pixelInset = pixelInset;
         }
     }
