@@ -66,7 +66,7 @@ public class inGameMenuManager : MonoBehaviour
                 // The upper-right area, above 5/12 of the screen height, means "next"; the
                 // upper-left area means "menu". Example: at 768 high the threshold is 384-64 =
                 // 320.
-                if ((touch.position.x > ((float)(Screen.width / 2))) && (touch.position.y > ((float)((Screen.height / 2) - (Screen.height / 12)))))
+                if ((touch.position.x > (Screen.width / 2)) && (touch.position.y > ((Screen.height / 2) - (Screen.height / 12))))
                 {
                     if (Application.loadedLevel != 20)
                     {
@@ -78,7 +78,7 @@ public class inGameMenuManager : MonoBehaviour
                     }
                 }
                 // A touch exactly on the vertical centre line is in neither area.
-                if ((touch.position.x < ((float)(Screen.width / 2))) && (touch.position.y > ((float)((Screen.height / 2) - (Screen.height / 12)))))
+                if ((touch.position.x < (Screen.width / 2)) && (touch.position.y > ((Screen.height / 2) - (Screen.height / 12))))
                 {
                     Application.LoadLevel(0x15);
                 }
@@ -91,7 +91,7 @@ public class inGameMenuManager : MonoBehaviour
             // not.
             if (Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out hitInfo))
             {
-                if ((Input.mousePosition.x > ((float)(Screen.width / 2))) && (Input.mousePosition.y > ((float)((Screen.height / 2) - (Screen.height / 12)))))
+                if ((Input.mousePosition.x > (Screen.width / 2)) && (Input.mousePosition.y > ((Screen.height / 2) - (Screen.height / 12))))
                 {
                     if (Application.loadedLevel != 20)
                     {
@@ -102,7 +102,7 @@ public class inGameMenuManager : MonoBehaviour
                         Application.LoadLevel(1);
                     }
                 }
-                if ((Input.mousePosition.x < ((float)(Screen.width / 2))) && (Input.mousePosition.y > ((float)((Screen.height / 2) - (Screen.height / 12)))))
+                if ((Input.mousePosition.x < (Screen.width / 2)) && (Input.mousePosition.y > ((Screen.height / 2) - (Screen.height / 12))))
                 {
                     Application.LoadLevel(0x15);
                 }
