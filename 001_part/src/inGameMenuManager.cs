@@ -40,7 +40,7 @@ public class inGameMenuManager : MonoBehaviour
             Transform child = (Transform)((!(childObject is Transform)) ? Boo.Lang.Runtime.RuntimeServices.Coerce(childObject, typeof(Transform)) : childObject);
             // These formulas come to Screen.height and Screen.width, so every child GUITexture
             // fills the whole screen.
-            int height = Screen.height * 768 / 0x300;
+            int height = Screen.height * 0x300 / 0x300;
             // Every child must have a GUITexture, or the cast result is null and setting
             // pixelInset throws.
             Rect pixelInset = ((GUITexture)child.gameObject.GetComponent(typeof(GUITexture))).pixelInset;
