@@ -26,10 +26,10 @@ public class inGameMenuManager : MonoBehaviour
             while (enumerator.MoveNext())
             {
                 object current = enumerator.Current;
-                Transform transform = (Transform)((!(current is Transform)) ? Boo.Lang.Runtime.RuntimeServices.Coerce(current, typeof(Transform)) : current);
+                Transform child = (Transform)((!(current is Transform)) ? Boo.Lang.Runtime.RuntimeServices.Coerce(current, typeof(Transform)) : current);
                 UnityEngine.Debug.Log("here4");
-                UnityEngine.Object.Destroy(transform.gameObject);
-                UnityScript.Lang.UnityRuntimeServices.Update(enumerator, transform);
+                UnityEngine.Object.Destroy(child.gameObject);
+                UnityScript.Lang.UnityRuntimeServices.Update(enumerator, child);
             }
             UnityEngine.Object.Destroy(GameObject.Find("MobileControlsManager"));
         }

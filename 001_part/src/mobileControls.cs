@@ -84,9 +84,9 @@ public class mobileControls : MonoBehaviour
                 object current = enumerator.Current;
                 // The enumerator yields object, so each item is cast to Transform, or coerced
                 // through the Boo runtime when it is not one.
-                Transform transform = (Transform)((!(current is Transform)) ? Boo.Lang.Runtime.RuntimeServices.Coerce(current, typeof(Transform)) : current);
-                UnityEngine.Object.Destroy(transform.gameObject);
-                UnityScript.Lang.UnityRuntimeServices.Update(enumerator, transform);
+                Transform child = (Transform)((!(current is Transform)) ? Boo.Lang.Runtime.RuntimeServices.Coerce(current, typeof(Transform)) : current);
+                UnityEngine.Object.Destroy(child.gameObject);
+                UnityScript.Lang.UnityRuntimeServices.Update(enumerator, child);
             }
             UnityEngine.Object.Destroy(base.gameObject);
         }
